@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace HotILRuntime
+{
+  public class HeroLiSha : HeroBase
+  {
+  }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+namespace HotILRuntime
+{
+  public class Class1
+  {
+  }
+}

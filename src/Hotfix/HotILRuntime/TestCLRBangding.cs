@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace HotILRuntime
+{
+  public class TestCLRBangding
+  {
+    public static void RunT()
+    {
+    }
+  }
+}
