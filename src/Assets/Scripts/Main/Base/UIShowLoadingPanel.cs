@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace HotILRuntime
+{
+    /// <summary>
+    /// 加载条界面
+    /// </summary>
+    public class UIShowLoadingPanel : MonoBehaviour
+    {
+        public Text txLoading;
+    }
+}

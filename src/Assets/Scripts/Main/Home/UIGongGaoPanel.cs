@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace HotILRuntime
+{
+    /// <summary>
+    /// 公告界面
+    /// </summary>
+    public class UIGongGaoPanel : MonoBehaviour
+    {
+        public Button btnReturn;
+        public Text txGongGao;
+    }
+}
