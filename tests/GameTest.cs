@@ -48,6 +48,16 @@ public abstract class GameTest : IDisposable
         FrameLoop.RunFrame(0.05f);
     }
 
+    /// <summary>
+    /// 启动并登录，等到首页打开
+    /// </summary>
+    protected void Login(string ac, string ps)
+    {
+        StartGame();
+        Cmd("toggle togYingSi 1", "type inputAc " + ac, "type inputPs " + ps, "click btnLogin");
+        WaitFor(() => IsOpen<UICMHomePanel>());
+    }
+
     protected void Cmd(params string[] cmds)
     {
         foreach (string cmd in cmds) Player.Apply(cmd);

@@ -87,11 +87,56 @@ public partial class GameServer
         catch (IOException) { }
     }
 
+    private string NewPassword()
+    {
+        return random.Next(100000, 1000000).ToString();
+    }
+
+    private Account NewAccount(string ac, string ps)
+    {
+        Account acc = new Account { id = accounts.Count + 1, ac = ac, ps = ps, coins = 1000, isNew = true };
+        acc.name = "玩家" + acc.id;
+        accounts.Add(acc);
+        return acc;
+    }
+
+    /// <summary>回复 1;账户/密码/标记 或 0;原因</summary>
+    private string Register(string[] acPs)
+    {
+        string ac;
+        do ac = "yk" + random.Next(100000, 1000000); while (acPs == null && accounts.Exists(a => a.ac == ac));
+        if (acPs != null && accounts.Exists(a => a.ac == acPs[0])) return "0;账号已被注册。";
+        Account acc = acPs == null ? NewAccount(ac, NewPassword()) : NewAccount(acPs[0], acPs[1]);
+        return "1;" + acc.ac + "/" + acc.ps + "/" + acc.id;
+    }
+
+    /// <summary>回复 1;id;名字;是否新玩家，然后推送玩家的数据</summary>
+    private void Login(Client client, Account acc, int proto)
+    {
+        client.account = acc;
+        client.Send(0, proto, "1;" + acc.id + ";" + acc.name + ";" + (acc.isNew ? 1 : 0));
+        acc.isNew = false;
+    }
+
     private void Handle(Client client, int son, int proto, string body)
     {
         string[] s = body.Split(';');
         switch (son * 100 + proto)
         {
+            case 2: //注册 1;0 一键、2;账户/密码 手机、3;账户/密码 自定义
+                client.Send(0, 3, Register(s[0] == "1" ? null : s[1].Split('/')));
+                break;
+            case 4: //登录 账户;密码
+                Account acc = accounts.Find(a => a.ac == s[0]);
+                if (acc == null) client.Send(0, 5, "0;账号不存在。");
+                else if (acc.ps != s[1]) client.Send(0, 5, "0;密码错误。");
+                else Login(client, acc, 5);
+                break;
+            case 14: //TapTap 登录：TapTap 用户id，第一次时建一个账户
+                Account tap = accounts.Find(a => a.tapId == body) ?? NewAccount("tap" + (accounts.Count + 1), NewPassword());
+                tap.tapId = body;
+                Login(client, tap, 15);
+                break;
             default:
                 Console.WriteLine("unknown message " + son + "|" + proto);
                 break;

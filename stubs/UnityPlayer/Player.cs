@@ -32,6 +32,7 @@ public static class Player
         if (args.Length > 0) game.serverPort = int.Parse(args[0]);
         Stopwatch clock = Stopwatch.StartNew();
         double last = 0;
+        FrameLoop.RunFrame(0);
         while (!Application.isQuit)
         {
             string cmd;

@@ -1,3 +1,4 @@
+using TapSDK;
 using UnityEngine;
 
 namespace HotILRuntime
@@ -9,6 +10,9 @@ namespace HotILRuntime
     {
         public void OnTapLoginButtonClick()
         {
+            TapLogin.Login(
+                id => Singleton<TaptapManager>.Instance.tapId = id,
+                error => Debug.LogError("TapTap登录失败：" + error));
         }
     }
 }
