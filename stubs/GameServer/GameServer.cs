@@ -20,6 +20,12 @@ public class Account
     public string tapId = "";
     /// <summary>还没登录过</summary>
     public bool isNew;
+    public HashSet<int> heroes = new HashSet<int> { 1001 };
+    public HashSet<int> props = new HashSet<int> { 2001 };
+    /// <summary>卡池：id、品质</summary>
+    public List<int[]> pool = new List<int[]>();
+    public int ads;
+    public bool adOk;
 }
 
 public class Client
@@ -37,6 +43,9 @@ public partial class GameServer
 {
     private readonly object locker = new object();
     private readonly Random random = new Random();
+    /// <summary>卡池里可能出现的角色和道具，品质的价格</summary>
+    private static readonly int[] catalogue = { 1001, 1002, 1003, 1004, 2001, 2002, 2003, 2004 };
+    private static readonly int[] prices = { 300, 600, 1500, 2600 };
     public readonly List<Account> accounts = new List<Account>();
     private TcpListener listener;
 
@@ -116,6 +125,36 @@ public partial class GameServer
         client.account = acc;
         client.Send(0, proto, "1;" + acc.id + ";" + acc.name + ";" + (acc.isNew ? 1 : 0));
         acc.isNew = false;
+        PushProps(client, acc);
+        if (acc.pool.Count == 0) Deal(acc);
+        client.Send(5, 12, Pool(acc));
+    }
+
+    private void PushProps(Client client, Account acc)
+    {
+        client.Send(5, 10, "1001/" + acc.coins);
+        client.Send(5, 24, string.Join(",", acc.heroes));
+        client.Send(5, 26, string.Join(",", acc.props));
+    }
+
+    private int[] DealOne()
+    {
+        return new[] { catalogue[random.Next(catalogue.Length)], random.Next(1, 5) };
+    }
+
+    private void Deal(Account acc)
+    {
+        acc.pool = new List<int[]> { DealOne(), DealOne(), DealOne() };
+    }
+
+    private string Pool(Account acc)
+    {
+        return string.Join(";", acc.pool.Select(p => p[0] + "/" + p[1]));
+    }
+
+    private Account Acc(string id)
+    {
+        return accounts.Find(a => a.id.ToString() == id);
     }
 
     private void Handle(Client client, int son, int proto, string body)
@@ -136,6 +175,41 @@ public partial class GameServer
                 Account tap = accounts.Find(a => a.tapId == body) ?? NewAccount("tap" + (accounts.Count + 1), NewPassword());
                 tap.tapId = body;
                 Login(client, tap, 15);
+                break;
+            case 22: //看广告 id;1赚金币|2刷新卡池
+                Account ad = Acc(s[0]);
+                ad.adOk = ad.ads < 5;
+                if (ad.adOk) ad.ads++;
+                client.Send(0, 23, ad.adOk ? "1;" + s[1] : "0;今天的广告次数用完了。");
+                break;
+            case 24: //广告播完的奖励 id;1|2
+                Account reward = Acc(s[0]);
+                if (!reward.adOk) break;
+                reward.adOk = false;
+                if (s[1] == "1") reward.coins += 200;
+                else Deal(reward);
+                if (s[1] == "1") PushProps(client, reward);
+                else client.Send(5, 12, Pool(reward));
+                break;
+            case 513: //刷新卡池 id
+                Account deal = Acc(body);
+                Deal(deal);
+                client.Send(5, 14, Pool(deal));
+                break;
+            case 515: //购买 id;第几个
+                Account buyer = Acc(s[0]);
+                int[] item = buyer.pool[int.Parse(s[1]) - 1];
+                if (buyer.coins < prices[item[1] - 1])
+                {
+                    client.Send(5, 16, "0;金币不足。");
+                    break;
+                }
+                buyer.coins -= prices[item[1] - 1];
+                (item[0] < 2000 ? buyer.heroes : buyer.props).Add(item[0]);
+                buyer.pool[int.Parse(s[1]) - 1] = DealOne();
+                client.Send(5, 16, "1;" + item[0]);
+                PushProps(client, buyer);
+                client.Send(5, 12, Pool(buyer));
                 break;
             default:
                 Console.WriteLine("unknown message " + son + "|" + proto);

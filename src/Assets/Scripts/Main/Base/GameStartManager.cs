@@ -37,9 +37,14 @@ namespace HotILRuntime
                 {
                     case ProtoID.Son_ID.UserLogin:
                         Singleton<UserLoginManager>.Instance.OnNetMsg(proto, body);
+                        Singleton<AdsComManager>.Instance.OnNetMsg(proto, body);
                         break;
                     case ProtoID.Son_ID.CMC_Sever:
                         Singleton<PropManager>.Instance.OnNetMsg(proto, body);
+                        Singleton<KaChiManager>.Instance.OnNetMsg(proto, body);
+                        Singleton<HeroManager>.Instance.OnNetMsg(proto, body);
+                        Singleton<FightPropManager>.Instance.OnNetMsg(proto, body);
+                        Singleton<PropShowManager>.Instance.OnNetMsg(proto, body);
                         break;
                     case ProtoID.Son_ID.FightServer:
                         Singleton<FightManager>.Instance.OnNetMsg(proto, body);

@@ -34,6 +34,8 @@ namespace HotILRuntime
             public const int CDKDuiHuan = 17;
             public const int EmailGetFjReq = 19;
             public const int EmailPush = 22;
+            public const int HeroPush = 24;
+            public const int FightPropPush = 26;
         }
 
         public class FightServerProtoID

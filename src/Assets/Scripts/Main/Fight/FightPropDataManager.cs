@@ -1,16 +1,38 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
 namespace HotILRuntime
 {
     public class FightPropData
     {
+        public int Id;
         public string Name;
+        /// <summary>
+        /// 描述，@ 分行
+        /// </summary>
         public string Dis;
     }
 
     /// <summary>
-    /// 战斗道具配置表
+    /// 战斗道具配置表 StreamingAssets/FightPropData.txt：id;名字;描述
     /// </summary>
     public class FightPropDataManager
     {
-        public FightPropData GetData(int id) { return null; }
+        public readonly List<FightPropData> datas = new List<FightPropData>();
+
+        public FightPropDataManager()
+        {
+            foreach (string line in File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "FightPropData.txt")))
+            {
+                string[] strs = line.Split(';');
+                datas.Add(new FightPropData { Id = int.Parse(strs[0]), Name = strs[1], Dis = strs[2] });
+            }
+        }
+
+        public FightPropData GetData(int id)
+        {
+            return datas.Find(d => d.Id == id);
+        }
     }
 }

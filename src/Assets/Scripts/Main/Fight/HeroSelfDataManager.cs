@@ -1,16 +1,42 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
 namespace HotILRuntime
 {
     public class HeroSelfData
     {
+        public int Id;
         public string Name;
+        /// <summary>
+        /// 描述，@ 分行
+        /// </summary>
         public string Dis;
+        /// <summary>
+        /// 属性，顺序同 HeroBase.SetHeroData
+        /// </summary>
+        public int[] ShuXing;
     }
 
     /// <summary>
-    /// 角色配置表
+    /// 角色配置表 StreamingAssets/HeroSelfData.txt：id;名字;描述;属性
     /// </summary>
     public class HeroSelfDataManager
     {
-        public HeroSelfData GetData(int id) { return null; }
+        public readonly List<HeroSelfData> datas = new List<HeroSelfData>();
+
+        public HeroSelfDataManager()
+        {
+            foreach (string line in File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "HeroSelfData.txt")))
+            {
+                string[] strs = line.Split(';');
+                datas.Add(new HeroSelfData { Id = int.Parse(strs[0]), Name = strs[1], Dis = strs[2], ShuXing = System.Array.ConvertAll(strs[3].Split(','), int.Parse) });
+            }
+        }
+
+        public HeroSelfData GetData(int id)
+        {
+            return datas.Find(d => d.Id == id);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace HotILRuntime
 {
@@ -8,9 +9,29 @@ namespace HotILRuntime
     public class PropManager
     {
         public Action<int> OnPropChanage;
+        private readonly Dictionary<int, int> propDic = new Dictionary<int, int>();
 
-        public string GetPropIntStr(int id) { return "0"; }
+        public string GetPropIntStr(int id)
+        {
+            int num;
+            propDic.TryGetValue(id, out num);
+            return num.ToString();
+        }
 
-        public void OnNetMsg(int proto, string body) { }
+        /// <summary>
+        /// 推送道具 id/数量;id/数量
+        /// </summary>
+        public void OnNetMsg(int proto, string body)
+        {
+            if (proto == ProtoID.CMCServerProtoID.PropPush)
+            {
+                foreach (string str in body.Split(';'))
+                {
+                    string[] strs = str.Split('/');
+                    propDic[int.Parse(strs[0])] = int.Parse(strs[1]);
+                    OnPropChanage?.Invoke(int.Parse(strs[0]));
+                }
+            }
+        }
     }
 }
