@@ -25,6 +25,8 @@ public class Account
     /// <summary>卡池：id、品质</summary>
     public List<int[]> pool = new List<int[]>();
     public int ads;
+    public int readGongGao;
+    public HashSet<string> cdks = new HashSet<string>();
     public bool adOk;
 }
 
@@ -48,15 +50,22 @@ public partial class GameServer
     private static readonly int[] prices = { 300, 600, 1500, 2600 };
     public readonly List<Account> accounts = new List<Account>();
     private TcpListener listener;
+    /// <summary>兑换码和它给的金币</summary>
+    private readonly Dictionary<string, int> cdkCoins = new Dictionary<string, int>();
+    private int gongGaoId = 1;
+    private string gongGao = "欢迎来到攀登者！";
 
-    /// <summary>种子文件：一行一个账户 account;password;name;score;coins</summary>
+    /// <summary>种子文件：一行一个账户 account;password;name;score;coins，
+    /// 或兑换码 cdk;码;金币，或公告 gonggao;id;内容</summary>
     public GameServer(string seedFile)
     {
         if (seedFile == null) return;
         foreach (string line in File.ReadAllLines(seedFile))
         {
             string[] s = line.Split(';');
-            if (s.Length == 5)
+            if (s[0] == "cdk") cdkCoins[s[1]] = int.Parse(s[2]);
+            else if (s[0] == "gonggao") (gongGaoId, gongGao) = (int.Parse(s[1]), s[2]);
+            else if (s.Length == 5)
                 accounts.Add(new Account { id = accounts.Count + 1, ac = s[0], ps = s[1], name = s[2], score = int.Parse(s[3]), coins = int.Parse(s[4]) });
         }
     }
@@ -128,6 +137,15 @@ public partial class GameServer
         PushProps(client, acc);
         if (acc.pool.Count == 0) Deal(acc);
         client.Send(5, 12, Pool(acc));
+        client.Send(0, 11, Rank(acc));
+        client.Send(0, 12, gongGaoId + ";" + (acc.readGongGao == gongGaoId ? 1 : 0) + ";" + gongGao);
+    }
+
+    /// <summary>名次（0 为100名外）;积分;前100名 名字/积分</summary>
+    private string Rank(Account acc)
+    {
+        List<Account> top = accounts.OrderByDescending(a => a.score).Take(100).ToList();
+        return top.IndexOf(acc) + 1 + ";" + acc.score + string.Concat(top.Select(a => ";" + a.name + "/" + a.score));
     }
 
     private void PushProps(Client client, Account acc)
@@ -175,6 +193,29 @@ public partial class GameServer
                 Account tap = accounts.Find(a => a.tapId == body) ?? NewAccount("tap" + (accounts.Count + 1), NewPassword());
                 tap.tapId = body;
                 Login(client, tap, 15);
+                break;
+            case 6: //改名 id@名字
+                string[] rename = body.Split('@');
+                Acc(rename[0]).name = rename[1];
+                client.Send(0, 7, "1;" + rename[1]);
+                break;
+            case 8: //读过公告 id;公告id
+                Acc(s[0]).readGongGao = int.Parse(s[1]);
+                client.Send(0, 9, s[1]);
+                break;
+            case 10: //排位 id
+                client.Send(0, 11, Rank(Acc(body)));
+                break;
+            case 517: //兑换码 id;码
+                Account cdk = Acc(s[0]);
+                if (!cdkCoins.ContainsKey(s[1])) client.Send(5, 18, "兑换码不存在。");
+                else if (!cdk.cdks.Add(s[1])) client.Send(5, 18, "兑换码已经使用过了。");
+                else
+                {
+                    cdk.coins += cdkCoins[s[1]];
+                    client.Send(5, 18, "兑换成功，获得金币" + cdkCoins[s[1]] + "。");
+                    PushProps(client, cdk);
+                }
                 break;
             case 22: //看广告 id;1赚金币|2刷新卡池
                 Account ad = Acc(s[0]);

@@ -37,6 +37,7 @@ namespace HotILRuntime
       AddButtonClickListener(panel.btnGaiMing, OnGaiMingClick);
       AddButtonClickListener(panel.btnGuanBi04, OnGuanBi04Click);
       AddButtonClickListener(panel.btnQueRen04, OnQueRen04Click);
+      AddButtonClickListener(panel.btnCDK, OnCDKClick);
       //添加匹配时间统计
       Singleton<FightManager>.Instance.AcZBTime += AcZBTime;
       //是否已匹配
@@ -168,6 +169,12 @@ namespace HotILRuntime
     #endregion
 
     #region 卡池
+
+    private void OnCDKClick()
+    {
+      Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
+      Singleton<UIManagerTools>.Instance.OpenUICMCDKPanel();
+    }
 
     private void OnBtnKaChiClick()
     {

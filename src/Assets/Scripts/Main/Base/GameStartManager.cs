@@ -38,6 +38,8 @@ namespace HotILRuntime
                     case ProtoID.Son_ID.UserLogin:
                         Singleton<UserLoginManager>.Instance.OnNetMsg(proto, body);
                         Singleton<AdsComManager>.Instance.OnNetMsg(proto, body);
+                        Singleton<RankManager>.Instance.OnNetMsg(proto, body);
+                        Singleton<GongGaoManager>.Instance.OnNetMsg(proto, body);
                         break;
                     case ProtoID.Son_ID.CMC_Sever:
                         Singleton<PropManager>.Instance.OnNetMsg(proto, body);

@@ -20,6 +20,7 @@ namespace HotILRuntime
         public Button btnQueRen04;
         public Button btnShuaXing;
         public Button btnQuitRank;
+        public Button btnCDK;
         public InputField inputName;
         /// <summary>
         /// 首页、匹配中、排位、改名

@@ -10,5 +10,10 @@ namespace HotILRuntime
     {
         public Button btnReturn;
         public Text txGongGao;
+
+        private void Awake()
+        {
+            txGongGao.text = Singleton<GongGaoManager>.Instance.neiRong;
+        }
     }
 }

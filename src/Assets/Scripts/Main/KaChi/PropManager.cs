@@ -23,6 +23,10 @@ namespace HotILRuntime
         /// </summary>
         public void OnNetMsg(int proto, string body)
         {
+            if (proto == ProtoID.CMCServerProtoID.CDKDuiHuan + 1)
+            {
+                MonoSingleton<RemindMsgManager>.Instance.DebugLog(body, 2);
+            }
             if (proto == ProtoID.CMCServerProtoID.PropPush)
             {
                 foreach (string str in body.Split(';'))

@@ -57,6 +57,14 @@ namespace HotILRuntime
                         AcLoginReturn?.Invoke(false);
                     }
                     break;
+                case ProtoID.UserLoginProtoID.RenameReq + 1:
+                    //成功：1;新名字
+                    if (strs[0] == "1")
+                    {
+                        Singleton<FightManager>.Instance.fightName1 = strs[1];
+                    }
+                    MonoSingleton<RemindMsgManager>.Instance.DebugLog(strs[0] == "1" ? "改名成功。" : strs[1], 1);
+                    break;
             }
         }
     }
