@@ -18,7 +18,7 @@ public abstract class GameTest : IDisposable
     protected readonly GameServer server;
     protected readonly StringWriter screen = new StringWriter();
     private readonly TextWriter oldOut = Console.Out;
-    private readonly int port;
+    protected readonly int port;
 
     protected GameTest(params string[] seed)
     {

@@ -88,10 +88,10 @@ public class KaChiTests : GameTest
     {
         OpenPool(0, 1002, 1, 2003, 3, 1004, 4);
         Cmd("click btnHero");
-        Assert.Equal("石磊（未拥有）", Find<Button>("1002").GetComponent<ComPropItemMono>().txName.text);
-        Assert.Equal("李莎", Find<Button>("1001").GetComponent<ComPropItemMono>().txName.text);
+        Assert.Equal("石磊（未拥有）", Find<Button>("1002").GetComponent<ComPropItemMono>().txItem.text);
+        Assert.Equal("李莎", Find<Button>("1001").GetComponent<ComPropItemMono>().txItem.text);
         Cmd("click btnYes", "click btnProp");
-        Assert.Equal("冰镐(未拥有)", Find<Button>("2002").GetComponent<ComPropItemMono>().txName.text);
+        Assert.Equal("冰镐(未拥有)", Find<Button>("2002").GetComponent<ComPropItemMono>().txItem.text);
         Cmd("click btnYes", "click btnClose");
         Assert.False(IsOpen<UIKaChiPanel>());
         Assert.Empty(Singleton<KaChiManager>.Instance.objLoad);

@@ -34,6 +34,9 @@ public class Client
 {
     public StreamWriter writer;
     public Account account;
+    /// <summary>所在的战斗：双方的 名字/角色/道具</summary>
+    public string[] fight;
+    public Client[] fighters;
 
     public void Send(int son, int proto, object body)
     {
@@ -52,6 +55,7 @@ public partial class GameServer
     private TcpListener listener;
     /// <summary>兑换码和它给的金币</summary>
     private readonly Dictionary<string, int> cdkCoins = new Dictionary<string, int>();
+    private Client waiting;
     private int gongGaoId = 1;
     private string gongGao = "欢迎来到攀登者！";
 
@@ -170,6 +174,21 @@ public partial class GameServer
         return string.Join(";", acc.pool.Select(p => p[0] + "/" + p[1]));
     }
 
+    /// <summary>匹配成功；没有对手的一方由别的账户当机器人，角色和道具随机</summary>
+    private void StartFight(Client a, Client b)
+    {
+        string[] fight = new string[2];
+        Account robot = accounts.Find(x => x != a.account) ?? a.account;
+        if (b == null) fight[1] = robot.name + "/" + catalogue[random.Next(4)] + "/" + catalogue[random.Next(4, 8)];
+        foreach (Client c in new[] { a, b })
+        {
+            if (c == null) continue;
+            c.fight = fight;
+            c.fighters = new[] { a, b };
+            c.Send(6, 4, "1;" + (c == a ? b?.account.name ?? robot.name : a.account.name));
+        }
+    }
+
     private Account Acc(string id)
     {
         return accounts.Find(a => a.id.ToString() == id);
@@ -215,6 +234,31 @@ public partial class GameServer
                     cdk.coins += cdkCoins[s[1]];
                     client.Send(5, 18, "兑换成功，获得金币" + cdkCoins[s[1]] + "。");
                     PushProps(client, cdk);
+                }
+                break;
+            case 601: //匹配 id：有人在等就配对，否则等5秒后配机器人
+                if (client.fight != null || waiting == client)
+                {
+                    client.Send(6, 2, "0;已经在匹配中了。");
+                    break;
+                }
+                client.Send(6, 2, "1");
+                if (waiting != null) StartFight(waiting, client);
+                waiting = waiting == null ? client : null;
+                System.Threading.Tasks.Task.Delay(5000).ContinueWith(_ =>
+                {
+                    lock (locker) if (waiting == client) { waiting = null; StartFight(client, null); }
+                });
+                break;
+            case 605: //选好的角色和道具 id;角色;道具，双方都选好就开战
+                if (client.fight == null) break;
+                client.fight[client.fighters[0] == client ? 0 : 1] = client.account.name + "/" + s[1] + "/" + s[2];
+                client.Send(6, 6, "4");
+                if (client.fight[0] == null || client.fight[1] == null) break;
+                foreach (Client c in client.fighters.Where(c => c != null).ToList())
+                {
+                    c.Send(6, 8, string.Join(";", c.fight));
+                    c.fight = null;
                 }
                 break;
             case 22: //看广告 id;1赚金币|2刷新卡池

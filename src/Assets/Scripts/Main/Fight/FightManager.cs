@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using UnityEngine;
 
 namespace HotILRuntime
 {
@@ -17,11 +19,63 @@ namespace HotILRuntime
         public Action AcOnCanStarFight;
         public Action AcOnFightStart;
         public Action AcJieDuan4Start;
+        public int state;
+        public int firstId = 1001;
+        public int firstPropId = 2001;
+        /// <summary>
+        /// 开战的双方 名字/角色/道具;名字/角色/道具
+        /// </summary>
+        public string fightMsg = "";
+        private Coroutine zbTime;
 
-        public void SetInZB() { }
-        public void SetState(int state) { }
-        public void SetFirstId(int id) { }
-        public void SetFirstPropId(int id) { }
-        public void OnNetMsg(int proto, string body) { }
+        /// <summary>
+        /// 开始匹配，每秒统计一次匹配时间
+        /// </summary>
+        public void SetInZB()
+        {
+            zbTime = MonoSingleton<GameStartManager>.Instance.StartCoroutine(ZBTime());
+        }
+
+        private IEnumerator ZBTime()
+        {
+            for (int time = 1; ; time++)
+            {
+                AcZBTime?.Invoke(time);
+                yield return new WaitForSeconds(1);
+            }
+        }
+
+        public void SetState(int state) { this.state = state; }
+        public void SetFirstId(int id) { firstId = id; }
+        public void SetFirstPropId(int id) { firstPropId = id; }
+
+        public void OnNetMsg(int proto, string body)
+        {
+            string[] strs = body.Split(';');
+            switch (proto)
+            {
+                case ProtoID.FightServerProtoID.RankFightTeamBig + 1:
+                    if (strs[0] == "1")
+                    {
+                        AcOnCanStarFight?.Invoke();
+                        break;
+                    }
+                    MonoSingleton<RemindMsgManager>.Instance.DebugLog(strs[1], 2);
+                    AcOnZBSuccess?.Invoke(false);
+                    break;
+                case ProtoID.FightServerProtoID.ZBSuccessPush:
+                    MonoSingleton<GameStartManager>.Instance.StopCoroutine(zbTime);
+                    AcOnZBSuccess?.Invoke(strs[0] == "1");
+                    break;
+                case ProtoID.FightServerProtoID.FightZB + 1:
+                    SetState(int.Parse(body));
+                    AcJieDuan4Start?.Invoke();
+                    break;
+                case ProtoID.FightServerProtoID.FightStartPush:
+                    fightMsg = body;
+                    AcOnFightStart?.Invoke();
+                    break;
+            }
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace HotILRuntime
     /// </summary>
     public class ComPropItemMono : MonoBehaviour
     {
-        public Text txName;
+        public Text txItem;
         public ComPropItemData data;
 
         public static ComPropItemMono Create(Transform parent, string id, string text, UnityAction onClick)
@@ -29,7 +29,7 @@ namespace HotILRuntime
             GameObject obj = new GameObject(id);
             obj.transform.parent = parent;
             ComPropItemMono item = obj.AddComponent<ComPropItemMono>();
-            item.txName.text = text;
+            item.txItem.text = text;
             if (onClick != null)
             {
                 obj.AddComponent<Button>().onClick.AddListener(onClick);
