@@ -27,6 +27,8 @@ public class Account
     public int ads;
     public int readGongGao;
     public HashSet<string> cdks = new HashSet<string>();
+    /// <summary>邮件：id、标题、发件人、内容、附件（id/数量@…，0 为没有或已领）、天数、创建时间</summary>
+    public List<string[]> emails = new List<string[]>();
     public bool adOk;
 }
 
@@ -57,10 +59,11 @@ public partial class GameServer
     private readonly Dictionary<string, int> cdkCoins = new Dictionary<string, int>();
     private Client waiting;
     private int gongGaoId = 1;
+    private int emailId;
     private string gongGao = "欢迎来到攀登者！";
 
     /// <summary>种子文件：一行一个账户 account;password;name;score;coins，
-    /// 或兑换码 cdk;码;金币，或公告 gonggao;id;内容</summary>
+    /// 或兑换码 cdk;码;金币，或公告 gonggao;id;内容，或邮件 email;账户;标题;发件人;内容;附件;天数;创建时间</summary>
     public GameServer(string seedFile)
     {
         if (seedFile == null) return;
@@ -69,6 +72,7 @@ public partial class GameServer
             string[] s = line.Split(';');
             if (s[0] == "cdk") cdkCoins[s[1]] = int.Parse(s[2]);
             else if (s[0] == "gonggao") (gongGaoId, gongGao) = (int.Parse(s[1]), s[2]);
+            else if (s[0] == "email") accounts.Find(a => a.ac == s[1]).emails.Add(new[] { "" + ++emailId }.Concat(s[2..]).ToArray());
             else if (s.Length == 5)
                 accounts.Add(new Account { id = accounts.Count + 1, ac = s[0], ps = s[1], name = s[2], score = int.Parse(s[3]), coins = int.Parse(s[4]) });
         }
@@ -118,6 +122,7 @@ public partial class GameServer
     {
         Account acc = new Account { id = accounts.Count + 1, ac = ac, ps = ps, coins = 1000, isNew = true };
         acc.name = "玩家" + acc.id;
+        acc.emails.Add(new[] { "" + ++emailId, "欢迎", "攀登者", "欢迎来到攀登者！@送你一些金币和道具。", "1001/500@2002/1", "7", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
         accounts.Add(acc);
         return acc;
     }
@@ -142,6 +147,7 @@ public partial class GameServer
         if (acc.pool.Count == 0) Deal(acc);
         client.Send(5, 12, Pool(acc));
         client.Send(0, 11, Rank(acc));
+        client.Send(5, 22, Emails(acc));
         client.Send(0, 12, gongGaoId + ";" + (acc.readGongGao == gongGaoId ? 1 : 0) + ";" + gongGao);
     }
 
@@ -187,6 +193,11 @@ public partial class GameServer
             c.fighters = new[] { a, b };
             c.Send(6, 4, "1;" + (c == a ? b?.account.name ?? robot.name : a.account.name));
         }
+    }
+
+    private string Emails(Account acc)
+    {
+        return string.Join(";", acc.emails.Select(e => string.Join("#", e)));
     }
 
     private Account Acc(string id)
@@ -260,6 +271,21 @@ public partial class GameServer
                     c.Send(6, 8, string.Join(";", c.fight));
                     c.fight = null;
                 }
+                break;
+            case 519: //领邮件附件 id;邮件id，领过的附件变成 0
+                Account owner = Acc(s[0]);
+                string[] email = owner.emails.Find(e => e[0] == s[1]);
+                if (email != null && email[4] != "0")
+                {
+                    foreach (string[] fj in email[4].Split('@').Select(f => f.Split('/')))
+                    {
+                        if (fj[0] == "1001") owner.coins += int.Parse(fj[1]);
+                        else owner.props.Add(int.Parse(fj[0]));
+                    }
+                    email[4] = "0";
+                    PushProps(client, owner);
+                }
+                client.Send(5, 20, Emails(owner));
                 break;
             case 22: //看广告 id;1赚金币|2刷新卡池
                 Account ad = Acc(s[0]);

@@ -38,6 +38,7 @@ namespace HotILRuntime
       AddButtonClickListener(panel.btnGuanBi04, OnGuanBi04Click);
       AddButtonClickListener(panel.btnQueRen04, OnQueRen04Click);
       AddButtonClickListener(panel.btnCDK, OnCDKClick);
+      AddButtonClickListener(panel.btnEmail, OnEmailClick);
       //添加匹配时间统计
       Singleton<FightManager>.Instance.AcZBTime += AcZBTime;
       //是否已匹配
@@ -169,6 +170,12 @@ namespace HotILRuntime
     #endregion
 
     #region 卡池
+
+    private void OnEmailClick()
+    {
+      Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
+      Singleton<UIManagerTools>.Instance.OpenUIEmailPanel();
+    }
 
     private void OnCDKClick()
     {

@@ -47,6 +47,7 @@ namespace HotILRuntime
                         Singleton<HeroManager>.Instance.OnNetMsg(proto, body);
                         Singleton<FightPropManager>.Instance.OnNetMsg(proto, body);
                         Singleton<PropShowManager>.Instance.OnNetMsg(proto, body);
+                        Singleton<EmailManager>.Instance.OnNetMsg(proto, body);
                         break;
                     case ProtoID.Son_ID.FightServer:
                         Singleton<FightManager>.Instance.OnNetMsg(proto, body);

@@ -21,6 +21,7 @@ namespace HotILRuntime
         public Button btnShuaXing;
         public Button btnQuitRank;
         public Button btnCDK;
+        public Button btnEmail;
         public InputField inputName;
         /// <summary>
         /// 首页、匹配中、排位、改名
