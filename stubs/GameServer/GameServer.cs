@@ -130,10 +130,14 @@ public partial class GameServer
     /// <summary>回复 1;账户/密码/标记 或 0;原因</summary>
     private string Register(string[] acPs)
     {
-        string ac;
-        do ac = "yk" + random.Next(100000, 1000000); while (acPs == null && accounts.Exists(a => a.ac == ac));
-        if (acPs != null && accounts.Exists(a => a.ac == acPs[0])) return "0;账号已被注册。";
-        Account acc = acPs == null ? NewAccount(ac, NewPassword()) : NewAccount(acPs[0], acPs[1]);
+        if (acPs == null)
+        {
+            string ac;
+            do ac = "yk" + random.Next(100000, 1000000); while (accounts.Exists(a => a.ac == ac));
+            acPs = new[] { ac, NewPassword() };
+        }
+        else if (accounts.Exists(a => a.ac == acPs[0])) return "0;账号已被注册。";
+        Account acc = NewAccount(acPs[0], acPs[1]);
         return "1;" + acc.ac + "/" + acc.ps + "/" + acc.id;
     }
 

@@ -145,9 +145,7 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine co) { FrameLoop.coroutines.Remove(co); }
     }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

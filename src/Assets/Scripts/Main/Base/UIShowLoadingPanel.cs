@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace HotILRuntime
 {
@@ -8,6 +7,5 @@ namespace HotILRuntime
     /// </summary>
     public class UIShowLoadingPanel : MonoBehaviour
     {
-        public Text txLoading;
     }
 }
