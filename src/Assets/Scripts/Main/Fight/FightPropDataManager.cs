@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using UnityEngine.Networking;
 
 namespace HotILRuntime
 {
@@ -23,7 +24,13 @@ namespace HotILRuntime
 
         public FightPropDataManager()
         {
-            foreach (string line in File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "FightPropData.txt")))
+            // 安卓上 StreamingAssets 在安装包里，不能直接读文件
+            UnityWebRequest req = UnityWebRequest.Get(Path.Combine(Application.streamingAssetsPath, "FightPropData.txt"));
+            req.SendWebRequest();
+            while (!req.isDone)
+            {
+            }
+            foreach (string line in req.downloadHandler.text.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] strs = line.Split(';');
                 datas.Add(new FightPropData { Id = int.Parse(strs[0]), Name = strs[1], Dis = strs[2] });

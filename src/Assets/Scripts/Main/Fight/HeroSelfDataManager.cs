@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using UnityEngine.Networking;
 
 namespace HotILRuntime
 {
@@ -27,7 +28,13 @@ namespace HotILRuntime
 
         public HeroSelfDataManager()
         {
-            foreach (string line in File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "HeroSelfData.txt")))
+            // 安卓上 StreamingAssets 在安装包里，不能直接读文件
+            UnityWebRequest req = UnityWebRequest.Get(Path.Combine(Application.streamingAssetsPath, "HeroSelfData.txt"));
+            req.SendWebRequest();
+            while (!req.isDone)
+            {
+            }
+            foreach (string line in req.downloadHandler.text.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] strs = line.Split(';');
                 datas.Add(new HeroSelfData { Id = int.Parse(strs[0]), Name = strs[1], Dis = strs[2], ShuXing = System.Array.ConvertAll(strs[3].Split(','), int.Parse) });

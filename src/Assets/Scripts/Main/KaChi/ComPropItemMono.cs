@@ -29,6 +29,7 @@ namespace HotILRuntime
             GameObject obj = new GameObject(id);
             obj.transform.parent = parent;
             ComPropItemMono item = obj.AddComponent<ComPropItemMono>();
+            item.txItem = obj.AddComponent<Text>();
             item.txItem.text = text;
             if (onClick != null)
             {
