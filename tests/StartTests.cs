@@ -98,8 +98,8 @@ public class ToolsTests
     public void TimeToolsCountsSecondsOrZero()
     {
         TimeTools tools = new TimeTools();
-        int js = tools.GetTime0ldForTimeNewNow(System.DateTime.Now.AddSeconds(-100).ToString(TimeTools.Format));
+        int js = tools.GetTimeOldForTimeNewNow(System.DateTime.Now.AddSeconds(-100).ToString(TimeTools.Format));
         Assert.InRange(js, 99, 101);
-        Assert.Equal(0, tools.GetTime0ldForTimeNewNow("昨天"));
+        Assert.Equal(0, tools.GetTimeOldForTimeNewNow("昨天"));
     }
 }

@@ -6,7 +6,7 @@ namespace HotILRuntime
     /// <summary>
     /// 攀爬阶级
     /// </summary>
-    public int satrLv;
+    public int starLv;
     /// <summary>
     /// 物防
     /// </summary>
@@ -43,7 +43,7 @@ namespace HotILRuntime
     /// 等级
     /// </summary>
     public int lv;
-    public void SetHeroData(int msatrLv,
+    public void SetHeroData(int mstarLv,
       int mwuFang,
       int mfaFang,
       int mwuGong,
@@ -54,7 +54,7 @@ namespace HotILRuntime
       int mshengMing,
       int mlv)
     {
-      satrLv = msatrLv;
+      starLv = mstarLv;
       wuFang = mwuFang;
       faFang = mfaFang;
       wuGong = mwuGong;

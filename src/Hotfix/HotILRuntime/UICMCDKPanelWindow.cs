@@ -14,7 +14,7 @@ namespace HotILRuntime
     {
       base.OnAwake(parms);
       panel = MyGameObj.GetComponent<UICMCDKPanel>();
-      AddButtonClickListener(panel.btnClear, BtnbtnClearClick);
+      AddButtonClickListener(panel.btnClear, BtnClearClick);
       AddButtonClickListener(panel.btnZhanTie, BtnZhanTieClick);
       AddButtonClickListener(panel.btnDuiHuan, BtnDuiHuanClick);
       AddButtonClickListener(panel.btnReturn, BtnReturnClick);
@@ -34,7 +34,7 @@ namespace HotILRuntime
         return;
       }
       string send = Singleton<UserLoginManager>.Instance.id.ToString() + ";" + panel.inputTx.text;
-      Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.CMC_Sever, ProtoID.CMCServerProtoID.CDKDuiHuan,send);
+      Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.CMC_Server, ProtoID.CMCServerProtoID.CDKDuiHuan,send);
     }
 
     private void BtnZhanTieClick()
@@ -43,7 +43,7 @@ namespace HotILRuntime
       panel.inputTx.text = Singleton<TxTools>.Instance.GetCopyMsg();
     }
 
-    private void BtnbtnClearClick()
+    private void BtnClearClick()
     {
       Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
       panel.inputTx.text = "";

@@ -16,7 +16,7 @@ namespace HotILRuntime
       //是否已匹配
       Singleton<FightManager>.Instance.AcOnZBSuccess -= AcOnZBSuccess;
       //匹配成功隐藏自己的匹配ui
-      Singleton<FightManager>.Instance.AcOnCanStarFight -= AcOnCanStarFight;
+      Singleton<FightManager>.Instance.AcOnCanStartFight -= AcOnCanStartFight;
       //排行数据
       Singleton<RankManager>.Instance.AcOnDataChange -= AcOnDataChange;
       Singleton<NewPlayerManager>.Instance.AcOn3sEnd -= AcOn3sEnd;
@@ -44,7 +44,7 @@ namespace HotILRuntime
       //是否已匹配
       Singleton<FightManager>.Instance.AcOnZBSuccess += AcOnZBSuccess;
       //匹配成功隐藏自己的匹配ui
-      Singleton<FightManager>.Instance.AcOnCanStarFight += AcOnCanStarFight;
+      Singleton<FightManager>.Instance.AcOnCanStartFight += AcOnCanStartFight;
       Singleton<AudioManager>.Instance.PlayBgm(AudioManager.Music.insect1.GetHashCode());
 
       AddButtonClickListener(panel.btnShuaXing, OnShuaXingClick);
@@ -390,7 +390,7 @@ namespace HotILRuntime
     #endregion
 
     #region 开始匹配战斗
-    private void AcOnCanStarFight()
+    private void AcOnCanStartFight()
     {
       panel.obj1.SetActive(false);
       panel.obj2.SetActive(true);

@@ -40,7 +40,7 @@ namespace HotILRuntime
     {
       Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
       //领取当前邮箱中的东西
-      Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.CMC_Sever, ProtoID.CMCServerProtoID.EmailGetFjReq,
+      Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.CMC_Server, ProtoID.CMCServerProtoID.EmailGetFjReq,
         Singleton<UserLoginManager>.Instance.id.ToString() + ";" + Singleton<EmailManager>.Instance.curId.ToString());
       Singleton<EmailManager>.Instance.DisposeObjFj();
       panel.obj2.SetActive(false);
@@ -92,7 +92,7 @@ namespace HotILRuntime
           }
           //过期时间
           //当前取来的时间
-          int isGuoShi = Singleton<TimeTools>.Instance.GetTime0ldForTimeNewNow(m_createTime);
+          int isGuoShi = Singleton<TimeTools>.Instance.GetTimeOldForTimeNewNow(m_createTime);
           if (isGuoShi != 0)
           {
             int days = m_days * 24 * 60 * 60;

@@ -29,7 +29,7 @@ namespace HotILRuntime
             btn.onClick.AddListener(action);
         }
 
-        protected void AddToggleChanageListener(Toggle tog, UnityAction<bool> action)
+        protected void AddToggleChangeListener(Toggle tog, UnityAction<bool> action)
         {
             tog.onValueChanged.AddListener(action);
         }

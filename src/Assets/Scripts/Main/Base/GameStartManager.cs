@@ -41,7 +41,7 @@ namespace HotILRuntime
                         Singleton<RankManager>.Instance.OnNetMsg(proto, body);
                         Singleton<GongGaoManager>.Instance.OnNetMsg(proto, body);
                         break;
-                    case ProtoID.Son_ID.CMC_Sever:
+                    case ProtoID.Son_ID.CMC_Server:
                         Singleton<PropManager>.Instance.OnNetMsg(proto, body);
                         Singleton<KaChiManager>.Instance.OnNetMsg(proto, body);
                         Singleton<HeroManager>.Instance.OnNetMsg(proto, body);

@@ -8,7 +8,7 @@ namespace HotILRuntime
         public class Son_ID
         {
             public const int UserLogin = 0;
-            public const int CMC_Sever = 5;
+            public const int CMC_Server = 5;
             public const int FightServer = 6;
         }
 

@@ -13,7 +13,7 @@ namespace HotILRuntime
         /// <summary>
         /// 从旧时间到现在过了多少秒，读不出时为0
         /// </summary>
-        public int GetTime0ldForTimeNewNow(string old)
+        public int GetTimeOldForTimeNewNow(string old)
         {
             DateTime time;
             if (!DateTime.TryParseExact(old, Format, CultureInfo.InvariantCulture, DateTimeStyles.None, out time))

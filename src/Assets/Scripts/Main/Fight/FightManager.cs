@@ -16,7 +16,7 @@ namespace HotILRuntime
         public bool isFighting;
         public Action<int> AcZBTime;
         public Action<bool> AcOnZBSuccess;
-        public Action AcOnCanStarFight;
+        public Action AcOnCanStartFight;
         public Action AcOnFightStart;
         public Action AcJieDuan4Start;
         public int state;
@@ -57,7 +57,7 @@ namespace HotILRuntime
                 case ProtoID.FightServerProtoID.RankFightTeamBig + 1:
                     if (strs[0] == "1")
                     {
-                        AcOnCanStarFight?.Invoke();
+                        AcOnCanStartFight?.Invoke();
                         break;
                     }
                     MonoSingleton<RemindMsgManager>.Instance.DebugLog(strs[1], 2);

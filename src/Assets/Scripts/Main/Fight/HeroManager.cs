@@ -87,7 +87,7 @@ namespace HotILRuntime
             HeroBase hero = id == 1001 ? new HeroLiSha() : new HeroBase();
             int[] s = data.ShuXing;
             hero.SetHeroData(s[0], s[1], s[2], s[3], s[4], s[5], s[6], s[7], s[8], s[9]);
-            return "等级：" + hero.lv + "@攀爬阶级：" + hero.satrLv + "@生命：" + hero.shengMing + "@体力：" + hero.tiLi + "@魔法值：" + hero.moFaZhi +
+            return "等级：" + hero.lv + "@攀爬阶级：" + hero.starLv + "@生命：" + hero.shengMing + "@体力：" + hero.tiLi + "@魔法值：" + hero.moFaZhi +
                 "@闪避：" + hero.shangBi + "@物攻：" + hero.wuGong + "@法攻：" + hero.faGong + "@物防：" + hero.wuFang + "@法防：" + hero.faFang;
         }
 

@@ -8,7 +8,7 @@ namespace HotILRuntime
     /// </summary>
     public class PropManager
     {
-        public Action<int> OnPropChanage;
+        public Action<int> OnPropChange;
         private readonly Dictionary<int, int> propDic = new Dictionary<int, int>();
 
         public string GetPropIntStr(int id)
@@ -33,7 +33,7 @@ namespace HotILRuntime
                 {
                     string[] strs = str.Split('/');
                     propDic[int.Parse(strs[0])] = int.Parse(strs[1]);
-                    OnPropChanage?.Invoke(int.Parse(strs[0]));
+                    OnPropChange?.Invoke(int.Parse(strs[0]));
                 }
             }
         }

@@ -35,7 +35,7 @@ namespace HotILRuntime
             base.AddButtonClickListener(panel.btnZhuCeYiJian, BtnRegisterClick);
             //读隐私
             base.AddButtonClickListener(panel.btnQiTaZhuCe, BtnQiTaZhuCeClick);
-            base.AddToggleChanageListener(panel.togYingSi, ToggleChange);
+            base.AddToggleChangeListener(panel.togYingSi, ToggleChange);
 
             base.AddButtonClickListener(panel.btnPhone, BtnPhoneClick);
             base.AddButtonClickListener(panel.btnZiDingYi, BtnZiDingYiClick);
@@ -318,7 +318,7 @@ namespace HotILRuntime
             if (dir.ContainsKey(1001))
             {
                 string oldTime = dir[1001];
-                int js = Singleton<TimeTools>.Instance.GetTime0ldForTimeNewNow(oldTime);
+                int js = Singleton<TimeTools>.Instance.GetTimeOldForTimeNewNow(oldTime);
                 if (js == 0)
                 {
                     return true;

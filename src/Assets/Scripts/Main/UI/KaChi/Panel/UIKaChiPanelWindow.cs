@@ -15,7 +15,7 @@ namespace HotILRuntime
         /// </summary>
         public override void OnClose()
         {
-            Singleton<PropManager>.Instance.OnPropChanage -= OnPropChanage;
+            Singleton<PropManager>.Instance.OnPropChange -= OnPropChange;
             Singleton<KaChiManager>.Instance.AcOnKaChiDataChange -= AcOnKaChiDataChange;
             Singleton<KaChiManager>.Instance.DisposeItem();
         }
@@ -29,7 +29,7 @@ namespace HotILRuntime
             panel = this.MyGameObj.GetComponent<UIKaChiPanel>();
             base.AddButtonClickListener(panel.btnClose, OnReturnClick);
             panel.txJingBi.text = "x" + Singleton<PropManager>.Instance.GetPropIntStr(1001);
-            Singleton<PropManager>.Instance.OnPropChanage += OnPropChanage;
+            Singleton<PropManager>.Instance.OnPropChange += OnPropChange;
             base.AddButtonClickListener(panel.btnGouMai01, OnbtnGouMai01Click);
             base.AddButtonClickListener(panel.btnGouMai02, OnbtnGouMai02Click);
             base.AddButtonClickListener(panel.btnGouMai03, OnbtnGouMai03Click);
@@ -264,7 +264,7 @@ namespace HotILRuntime
         /// 当道具改变的时候
         /// </summary>
         /// <param name="obj"></param>
-        private void OnPropChanage(int obj)
+        private void OnPropChange(int obj)
         {
             //如果是代币
             if (obj == 1001)
