@@ -64,7 +64,7 @@ namespace HotILRuntime
                 panel.togYingSi.isOn = false;
             }
             //播放音效
-            Singleton<AudioManager>.Instance.PlayBgm(6);
+            Singleton<AudioManager>.Instance.PlayBgm(AudioManager.Music.登录.GetHashCode());
         }
         /// <summary>
         /// 当Tap登录成功的时候
@@ -74,14 +74,14 @@ namespace HotILRuntime
         {
             string id = obj;
             //向服务器发送信
-            Singleton<NetMsgCenter>.Instance.SendMsg(0, 14, id);
+            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.UserLogin, ProtoID.UserLoginProtoID.TapLogin, id);
         }
         /// <summary>
         /// 当TAp登录按钮被用户点击的时候
         /// </summary>
         private void OnTapClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             if (!panel.togYingSi.isOn)
             {
                 MonoSingleton<RemindMsgManager>.Instance.DebugLog("请先同意隐私协议,勾选《隐私协议》前面的选框。", 1);
@@ -99,7 +99,7 @@ namespace HotILRuntime
         /// </summary>
         private void BtnYinSiClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             //将网址地址传进去,打开隐私协议的网页
             Application.OpenURL(@"https://privacy.example/posts/studio-privacy-agreement");
         }
@@ -108,7 +108,7 @@ namespace HotILRuntime
         /// </summary>
         private void BtnGuanBiObj2Click()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             panel.objUi2.SetActive(false);
         }
         /// <summary>
@@ -116,7 +116,7 @@ namespace HotILRuntime
         /// </summary>
         private void BtnZiDingYiClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             if (IsCanRegister())
             {
                 string ac = panel.inputAc2.text;
@@ -151,7 +151,7 @@ namespace HotILRuntime
                     MonoSingleton<RemindMsgManager>.Instance.DebugLog("密码无法带有特殊符号。", 2);
                     return;
                 }
-                Singleton<NetMsgCenter>.Instance.SendMsg(0, 2, 3 + ";" + ac + "/" + pd);
+                Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.UserLogin, ProtoID.UserLoginProtoID.ZhuCe, 3 + ";" + ac + "/" + pd);
             }
         }
         /// <summary>
@@ -159,7 +159,7 @@ namespace HotILRuntime
         /// </summary>
         private void BtnPhoneClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             if (IsCanRegister())
             {
                 string ac = panel.inputAc2.text;
@@ -189,7 +189,7 @@ namespace HotILRuntime
                     MonoSingleton<RemindMsgManager>.Instance.DebugLog("无法带有特殊符号。", 2);
                     return;
                 }
-                Singleton<NetMsgCenter>.Instance.SendMsg(0, 2, 2 + ";" + ac + "/" + pd);
+                Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.UserLogin, ProtoID.UserLoginProtoID.ZhuCe, 2 + ";" + ac + "/" + pd);
             }
         }
         /// <summary>
@@ -285,7 +285,7 @@ namespace HotILRuntime
         /// </summary>
         private void BtnQiTaZhuCeClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             panel.objUi2.SetActive(true);
         }
         /// <summary>
@@ -293,10 +293,10 @@ namespace HotILRuntime
         /// </summary>
         private void BtnRegisterClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             if (IsCanRegister())
             {
-                Singleton<NetMsgCenter>.Instance.SendMsg(0, 2, 1 + ";" + 0);
+                Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.UserLogin, ProtoID.UserLoginProtoID.ZhuCe, 1 + ";" + 0);
             }
         }
         /// <summary>
@@ -343,7 +343,7 @@ namespace HotILRuntime
         /// </summary>
         private void BtnLoginClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             if (!panel.togYingSi.isOn)
             {
                 MonoSingleton<RemindMsgManager>.Instance.DebugLog("请先同意隐私协议，点击隐私协议的复选框，如果您想更清楚的了解隐私协议，请点击隐私协议读取隐私协议内容。", 3);
@@ -360,7 +360,7 @@ namespace HotILRuntime
                 MonoSingleton<RemindMsgManager>.Instance.DebugLog("请不要输入特殊符号。", 1); return;
             }
             string str = ac + ";" + ps;
-            Singleton<NetMsgCenter>.Instance.SendMsg(0, 4, str);
+            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.UserLogin, ProtoID.UserLoginProtoID.Login, str);
         }
     }
 }

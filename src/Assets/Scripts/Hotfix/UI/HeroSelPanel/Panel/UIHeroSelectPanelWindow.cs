@@ -61,7 +61,7 @@ namespace HotILRuntime
         /// </summary>
         private void OnYesClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             Singleton<HeroManager>.Instance.OnHeroSelectYes();
             Singleton<UIManagerTools>.Instance.CloseUIHeroSelectPanel();
         }

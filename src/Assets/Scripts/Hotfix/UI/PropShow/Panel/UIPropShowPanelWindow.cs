@@ -50,7 +50,7 @@ namespace HotILRuntime
         /// </summary>
         private void OnReturnClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             Singleton<UIManagerTools>.Instance.CloseUIPropShowPanel();
         }
     }

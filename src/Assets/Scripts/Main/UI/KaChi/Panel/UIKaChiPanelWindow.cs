@@ -116,18 +116,18 @@ namespace HotILRuntime
         private void OnShiPingShuaXingClick()
         {
             //刷新
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             Singleton<AdsComManager>.Instance.selectLv = 2;
-            Singleton<NetMsgCenter>.Instance.SendMsg(0, 22, Singleton<UserLoginManager>.Instance.id + ";" + 2);
+            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.UserLogin, ProtoID.UserLoginProtoID.AdsReq, Singleton<UserLoginManager>.Instance.id + ";" + 2);
         }
         /// <summary>
         /// 当广告转卡的时候
         /// </summary>
         private void OnShipingZhuangQianClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             Singleton<AdsComManager>.Instance.selectLv = 1;
-            Singleton<NetMsgCenter>.Instance.SendMsg(0, 22, Singleton<UserLoginManager>.Instance.id + ";" + 1);
+            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.UserLogin, ProtoID.UserLoginProtoID.AdsReq, Singleton<UserLoginManager>.Instance.id + ";" + 1);
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace HotILRuntime
         /// </summary>
         private void OnPropClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             Singleton<UIManagerTools>.Instance.OpenUIFightPropSelectPanel();
         }
         /// <summary>
@@ -218,7 +218,7 @@ namespace HotILRuntime
         /// </summary>
         private void OnHeroClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             Singleton<UIManagerTools>.Instance.OpenUIHeroSelectPanel();
         }
         /// <summary>
@@ -226,8 +226,8 @@ namespace HotILRuntime
         /// </summary>
         private void OnShuaXingClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
-            Singleton<NetMsgCenter>.Instance.SendMsg(5, 13, Singleton<UserLoginManager>.Instance.id);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
+            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.CMC_Server, ProtoID.CMCServerProtoID.ShuaXinKaChi, Singleton<UserLoginManager>.Instance.id);
         }
         #region 一系列的按钮点击方法
         /// <summary>
@@ -235,20 +235,20 @@ namespace HotILRuntime
         /// </summary>
         private void OnbtnGouMai03Click()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
-            Singleton<NetMsgCenter>.Instance.SendMsg(5, 15, Singleton<UserLoginManager>.Instance.id + ";3");
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
+            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.CMC_Server, ProtoID.CMCServerProtoID.GouMai, Singleton<UserLoginManager>.Instance.id + ";3");
         }
 
         private void OnbtnGouMai02Click()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
-            Singleton<NetMsgCenter>.Instance.SendMsg(5, 15, Singleton<UserLoginManager>.Instance.id + ";2");
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
+            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.CMC_Server, ProtoID.CMCServerProtoID.GouMai, Singleton<UserLoginManager>.Instance.id + ";2");
         }
 
         private void OnbtnGouMai01Click()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
-            Singleton<NetMsgCenter>.Instance.SendMsg(5, 15, Singleton<UserLoginManager>.Instance.id + ";1");
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
+            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.CMC_Server, ProtoID.CMCServerProtoID.GouMai, Singleton<UserLoginManager>.Instance.id + ";1");
         }
         #endregion
 
@@ -257,7 +257,7 @@ namespace HotILRuntime
         /// </summary>
         private void OnReturnClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(4);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.禁止.GetHashCode());
             Singleton<UIManagerTools>.Instance.CloseUIKaChiPanel();
         }
         /// <summary>

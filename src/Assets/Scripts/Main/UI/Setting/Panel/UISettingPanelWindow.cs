@@ -46,7 +46,7 @@ namespace HotILRuntime
         /// </summary>
         private void OnTapClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             //清除TAp的账户密码信息
             panel.ClearTap();
         }
@@ -79,7 +79,7 @@ namespace HotILRuntime
         /// </summary>
         private void OnOverClick()
         {
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             Application.Quit();
         }
         /// <summary>
@@ -88,7 +88,7 @@ namespace HotILRuntime
         private void OnSaveClick()
         {
             //进行数据的保存
-            Singleton<AudioManager>.Instance.PlayBtn(3);
+            Singleton<AudioManager>.Instance.PlayBtn(AudioManager.Music.关闭1.GetHashCode());
             UserSettingData data = Singleton<UserLocalSettingManager>.Instance.GetUserData();
             if(data !=null)
             {
