@@ -72,9 +72,8 @@ namespace HotILRuntime
         /// <param name="obj"></param>
         private void AcLoginReturn(string obj)
         {
-            string id = obj;
             //向服务器发送信
-            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.UserLogin, ProtoID.UserLoginProtoID.TapLogin, id);
+            Singleton<NetMsgCenter>.Instance.SendMsg(ProtoID.Son_ID.UserLogin, ProtoID.UserLoginProtoID.TapLogin, obj);
         }
         /// <summary>
         /// 当TAp登录按钮被用户点击的时候
@@ -234,9 +233,8 @@ namespace HotILRuntime
         /// <param name="obj"></param>
         private void AcZhuCeReturn(string obj)
         {
-            string msg = obj;
             //账户+密码+biaoji
-            string[] strs = msg.Split('/');
+            string[] strs = obj.Split('/');
             if (strs.Length != 3)
             {
                 return;

@@ -126,8 +126,7 @@ namespace HotILRuntime
                 {
                     panel.txName.text = data.Name + "（未拥有）";
                 }
-                string value2 = data.Dis;
-                string[] shuXings2 = value2.Split('@');
+                string[] shuXings2 = data.Dis.Split('@');
                 string value12 = "";
                 for (int i = 0; i < shuXings2.Length; i++)
                 {
