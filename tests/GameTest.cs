@@ -16,7 +16,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected readonly GameServer server;
-    protected readonly StringWriter screen = new StringWriter();
+    protected readonly StringWriter screen = new Screen();
     private readonly TextWriter oldOut = Console.Out;
     protected readonly int port;
 
@@ -92,6 +92,14 @@ public abstract class GameTest : IDisposable
     }
 
     protected static string Remind => MonoSingleton<RemindMsgManager>.Instance.txMsg.text;
+
+    /// <summary>
+    /// 服务器线程也往屏幕上写，Console 写时锁住 Console.Out：读时拿同一把锁
+    /// </summary>
+    private class Screen : StringWriter
+    {
+        public override string ToString() { lock (Console.Out) return base.ToString(); }
+    }
 
     public void Dispose()
     {
